@@ -35,7 +35,7 @@ public class AchWnd : BaseWnd
         GameObject go_Ach = _transform.Find("Img_db/Scroll View/Viewport/Img_Db").gameObject;
         foreach (Achievement ach in dic_Ach.Values)
         {
-            Transform child = Instantiate(go_Ach).transform;
+            Transform child = GameObject.Instantiate(go_Ach).transform;
             child.SetParent(tran_Content);
             child.gameObject.SetActive(true);
             //生成后重置缩放和位置

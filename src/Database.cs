@@ -4,6 +4,11 @@
  */
 using UnityEngine;
 
+public enum CollectType {
+    ren,
+    shu,
+    fangzi,
+}
 
 public class LevelCfg {
     /// <summary>

@@ -252,6 +252,25 @@ public class SDKTool : MonoBehaviour
     {
     }
 }
+public enum SDKActionType
+{
+    GetAdvertURL,
+    OpenURLAdvert,
+    Banner,
+}
+public enum TypeID
+{
+    SDK = 1,
+    Ad = 2,
+}
+public enum FucIDType
+{
+    GetAdvertURL = 1,
+    OpenURLAdvert,
+    Advert,
+    Banner,
+    LoadingOver,
+}
 [System.Serializable]
 public class JsonModel
 {

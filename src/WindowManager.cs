@@ -11,7 +11,7 @@ public class WindowManager : Singleton<WindowManager>
 
     public void Initialize()
     {
-        DontDestroyOnLoad(GameObject.Find("UI"));
+        GameObject.DontDestroyOnLoad(GameObject.Find("UI"));
         _canvas = GameObject.Find("Canvas").transform;
         uiCamera = GameObject.Find("UICamera").GetComponent<Camera>();
     }

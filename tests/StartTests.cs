@@ -1,0 +1,55 @@
+extern alias game;
+using Poly2Tri;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void StartShowsLogoThenMenuWithSavedDiamonds()
+    {
+        var output = Run.Game("wait 0.1;show;wait 4;show", "Diamond ammound=120\nAudioEnabled=1\n");
+        Assert.Contains("LogoWnd", output.Substring(0, output.IndexOf("> wait 4")));
+        var menu = output.After("> show");
+        Assert.Contains("Txt_GoldNum \"120\"", menu);
+        Assert.DoesNotContain("LogoWnd", menu);
+        Assert.True(output.IndexOf("AudioSource.Play GameStartClip") < output.IndexOf("AudioSource.Play MainMusic"));
+    }
+
+    [Fact]
+    public void SettingsToggleThePanelSoundAndVibration()
+    {
+        var output = Run.Game("wait 4;click UI/Canvas/MainWnd/02Setting/Btn_Setting;show;"
+            + "click UI/Canvas/MainWnd/02Setting/Obj_Setting/Btn_Music;click UI/Canvas/MainWnd/02Setting/Obj_Setting/Btn_Vibration;show;"
+            + "click UI/Canvas/MainWnd/02Setting/Obj_Setting/Btn_Music;click UI/Canvas/MainWnd/02Setting/Btn_Setting;show");
+        var parts = output.Split("> show");
+        Assert.Contains("Obj_Setting", parts[1]);
+        Assert.Contains("AudioSource.Stop MainMusic", parts[1]);
+        Assert.Matches("Btn_Music\\s+Image_Close\\s+Btn_Vibration\\s+Image_Close", parts[2]);
+        Assert.Contains("AudioSource.Play MainMusic", parts[2]);
+        Assert.DoesNotContain("Obj_Setting", parts[3]);
+        Assert.Contains("AudioEnabled=1", Run.Prefs());
+    }
+
+    [Fact]
+    public void SoundOffIsSaved()
+    {
+        Run.Game("wait 4;click UI/Canvas/MainWnd/02Setting/Btn_Setting;click UI/Canvas/MainWnd/02Setting/Obj_Setting/Btn_Music");
+        Assert.Contains("AudioEnabled=0", Run.Prefs());
+    }
+
+    [Fact]
+    public void FirstRunWritesTheDefaults()
+    {
+        Run.Game("wait 0.1");
+        Assert.Contains("Diamond ammound=0", Run.Prefs());
+        Assert.Contains("AudioEnabled=1", Run.Prefs());
+    }
+
+    [Fact]
+    public void SquareTriangulatesIntoTwoTriangles()
+    {
+        var square = new Polygon(new[] { new PolygonPoint(0, 0), new PolygonPoint(1, 0), new PolygonPoint(1, 1), new PolygonPoint(0, 1) });
+        game::Poly2Tri.P2T.Triangulate(square);
+        Assert.Equal(2, square.Triangles.Count);
+    }
+}
