@@ -132,21 +132,21 @@ public static class SaveManager
         PlayerPrefs.SetInt("skin15", circle[14]);
         PlayerPrefs.SetInt("skin16", circle[15]);
 
-        CreateArray("level", 20);
-        CreateArray("AchHighNumber", 5);
-        CreateArray("AchSkinNumber", 5);
-        CreateArray("AchGameNumber", 5);
-        CreateArray("ShopAddExp", 20);
-        CreateArray("ShopAddCoin", 20);
+        CreateArray("level", levelUnlock);
+        CreateArray("AchHighNumber", Ach);
+        CreateArray("AchSkinNumber", AchSkinNumber);
+        CreateArray("AchGameNumber", AchGamesNumber);
+        CreateArray("ShopAddExp", S_AddExp);
+        CreateArray("ShopAddCoin", S_AddCoin);
 
         // PlayerPrefs.Save writes to disk now, rather than waiting for a normal quit.
         PlayerPrefs.Save();
     }
 
-    public static void CreateArray(string name,int length)   //存储数组
+    public static void CreateArray(string name,int[] values)   //存储数组
     {
-        for (int i = 0; i < length; i++) {
-            PlayerPrefs.SetInt(name + i, levelUnlock[i]);
+        for (int i = 0; i < values.Length; i++) {
+            PlayerPrefs.SetInt(name + i, values[i]);
         }
     }
     /// <summary>
