@@ -65,7 +65,7 @@ static class Program
     static void Show(string path)
     {
         var go = Engine.Find(path);
-        if (go == null) { Console.WriteLine("no active object at " + path); return; }
+        if (go == null) { Console.WriteLine("nothing at " + path); return; }
         Show(go.transform, 0, path.Split('/').Contains("Canvas"));
     }
 

@@ -496,7 +496,7 @@ public class RollController : MonoBehaviour
     IEnumerator Destroy(GameObject obj)
     {
         yield return new WaitForSeconds(0f);
-        Destroy(obj);
+        GameObject.Destroy(obj);
     }
     public void GameOver()
     {

@@ -22,6 +22,7 @@ static class Run
         p.WaitForExit();
         LastPrefs = Path.Combine(dir, "PlayerPrefs.txt");
         Assert.DoesNotContain("Exception", output);
+        Assert.DoesNotContain("no active object", output);
         return output;
     }
 
