@@ -36,8 +36,9 @@ public class WwwTool : MonoBehaviour
     {
         var urlDatas = this.UrlModel.data;
         UrlData urlData = null;
-        if (showIndex < urlDatas.Count)
-            urlData = urlDatas[showIndex];
+        if (showIndex >= urlDatas.Count)
+            showIndex = 0;
+        urlData = urlDatas[showIndex];
         var path = urlData.pic4;
         StartCoroutine(LoadImage(img, path));
     }
