@@ -33,7 +33,7 @@ static class Program
             else if (words[0] == "send")
             {
                 var parts = arg.Split(new[] { ' ' }, 3);
-                Frame(() => Engine.Send(parts[0], parts[1], parts.Length > 2 ? parts[2] : ""));
+                Frame(() => Engine.SendMessage(parts[0], parts[1], parts.Length > 2 ? parts[2] : ""));
             }
             else if (words[0] == "click" || words[0] == "press" || words[0] == "release")
             {

@@ -14,7 +14,7 @@ public class EndlessTests
     [Fact]
     public void RunHitsTreesLevelsUpSteersAndPauses()
     {
-        var output = Run.Game("wait 4;show xueshu1;click UI/Canvas/MainWnd/04Main/Btn_Start;wait 0.5;show;show Ball;show Camera;show xueshu1;wait 0.5;show;"
+        var output = Run.Game("wait 4;show xueshu1;click UI/Canvas/MainWnd/04Main/Btn_Start;wait 0.5;show;show Ball;show Camera;show xueshu1;show penjian;wait 0.5;show;"
             + "press " + Battle + "Btn_Right;wait 0.2;release " + Battle + "Btn_Right;show Ball;"
             + "click " + Battle + "Btn_Pause;show Ball;wait 1;show Ball;click " + Battle + "Btn_Pause;wait 0.2;show Ball");
         var shows = output.Split("> show\n");
@@ -28,7 +28,10 @@ public class EndlessTests
         Assert.Contains("nothing at xueshu1", output);
         Assert.Contains("Ball (0.00, 0.50, 7.80)", output);
         Assert.Contains("Camera (0.00, 6.00, -2.50)", output);
+        Assert.Contains("penjian (0.00, 0.50, 4.50)", output);
         Assert.Contains("Txt_Lv \"等级：2\"", shows[2]);
+        Assert.Contains("Txt_Score \"1M\"", shows[2]);
+        Assert.Contains("Txt_ValueMax \"300\"", shows[2]);
         Assert.Contains("Txt_RollChangeShow [2]", shows[2]);
         Assert.Contains("AudioSource.Play PlayerAddlv", output);
         Assert.Contains("Ball (2.00, 0.50,", output.Split("> show Ball")[2]);

@@ -31,8 +31,6 @@ namespace UnityEngine
 
         public static bool QuitRequested { get { return quitRequested; } }
 
-        public static IEnumerable<GameObject> Roots { get { return roots.ToArray(); } }
-
         // Every object in the scene, depth first; with activeOnly, inactive objects and their
         // children are left out.
         internal static IEnumerable<GameObject> Walk(bool activeOnly)
@@ -300,7 +298,7 @@ namespace UnityEngine
 
         // What Android's UnitySendMessage does: the named method, with one string, on the
         // components of the first active object of that name.
-        public static void Send(string objectName, string method, string arg)
+        public static void SendMessage(string objectName, string method, string arg)
         {
             input.Add(() =>
             {
