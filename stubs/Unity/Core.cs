@@ -289,7 +289,7 @@ namespace UnityEngine
     {
         public static Camera main
         {
-            get { return Engine.Walk(true).Where(g => g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled); }
+            get { return Engine.Walk().Where(g => g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled); }
         }
 
         public Vector3 WorldToScreenPoint(Vector3 position) { return position - transform.position; }

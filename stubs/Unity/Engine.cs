@@ -31,15 +31,15 @@ namespace UnityEngine
 
         public static bool QuitRequested { get { return quitRequested; } }
 
-        // Every object in the scene, depth first; with activeOnly, inactive objects and their
-        // children are left out.
-        internal static IEnumerable<GameObject> Walk(bool activeOnly)
+        // Every active object in the scene, depth first; inactive objects and their children are
+        // left out.
+        internal static IEnumerable<GameObject> Walk()
         {
             var stack = new Stack<Transform>(roots.Select(r => r.transform).Reverse());
             while (stack.Count > 0)
             {
                 var t = stack.Pop();
-                if (!t.Alive || (activeOnly && !t.gameObject.activeSelf)) continue;
+                if (!t.Alive || !t.gameObject.activeSelf) continue;
                 yield return t.gameObject;
                 for (int i = t.children.Count - 1; i >= 0; i--) stack.Push(t.children[i]);
             }
@@ -47,7 +47,7 @@ namespace UnityEngine
 
         static List<T> Live<T>() where T : Component
         {
-            return Walk(true).SelectMany(g => g.components).OfType<T>().Where(c => c.Alive).ToList();
+            return Walk().SelectMany(g => g.components).OfType<T>().Where(c => c.Alive).ToList();
         }
 
         static List<MonoBehaviour> Enabled() { return Live<MonoBehaviour>().Where(m => m.enabled).ToList(); }

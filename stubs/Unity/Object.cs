@@ -87,9 +87,9 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>() { return _transform.GetComponentsInChildren<T>(); }
 
-        public static GameObject Find(string name) { return Engine.Walk(true).FirstOrDefault(g => g.name == name); }
+        public static GameObject Find(string name) { return Engine.Walk().FirstOrDefault(g => g.name == name); }
 
-        public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.Walk(true).Where(g => g.tag == tag).ToArray(); }
+        public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.Walk().Where(g => g.tag == tag).ToArray(); }
     }
 
     public class Component : Object
