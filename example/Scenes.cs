@@ -38,6 +38,7 @@ static class Scenes
         audio.effectPlayer = effect;
         foreach (var field in typeof(AudioManager).GetFields(BindingFlags.Public | BindingFlags.Instance))
             if (field.FieldType == typeof(AudioClip)) field.SetValue(audio, new AudioClip { name = field.Name });
+        music.clip = audio.MainMusic;
 
         var ui = Make("UI", Vector3.zero);
         Make("Canvas", Vector3.zero, ui.transform);

@@ -12,7 +12,9 @@ public class StartTests
         var menu = output.After("> show");
         Assert.Contains("Txt_GoldNum \"120\"", menu);
         Assert.DoesNotContain("LogoWnd", menu);
-        Assert.True(output.IndexOf("AudioSource.Play GameStartClip") < output.IndexOf("AudioSource.Play MainMusic"));
+        Assert.Contains("AudioSource.Play MainMusic", output.Substring(0, output.IndexOf("> wait 4")));
+        var afterLogo = output.After("> wait 4");
+        Assert.InRange(afterLogo.IndexOf("AudioSource.Play GameStartClip"), 0, afterLogo.IndexOf("AudioSource.Play MainMusic"));
     }
 
     [Fact]
@@ -20,12 +22,12 @@ public class StartTests
     {
         var output = Run.Game("wait 4;click UI/Canvas/MainWnd/02Setting/Btn_Setting;show;"
             + "click UI/Canvas/MainWnd/02Setting/Obj_Setting/Btn_Music;click UI/Canvas/MainWnd/02Setting/Obj_Setting/Btn_Vibration;show;"
-            + "click UI/Canvas/MainWnd/02Setting/Obj_Setting/Btn_Music;click UI/Canvas/MainWnd/02Setting/Btn_Setting;show");
+            + "click UI/Canvas/MainWnd/02Setting/Btn_Setting;show", "Diamond ammound=0\nAudioEnabled=0\n");
         var parts = output.Split("> show");
-        Assert.Contains("Obj_Setting", parts[1]);
-        Assert.Contains("AudioSource.Stop MainMusic", parts[1]);
-        Assert.Matches("Btn_Music\\s+Image_Close\\s+Btn_Vibration\\s+Image_Close", parts[2]);
-        Assert.Contains("AudioSource.Play MainMusic", parts[2]);
+        Assert.DoesNotContain("AudioSource.Play", parts[0]);
+        Assert.Matches("Obj_Setting\\s+Btn_Music\\s+Image_Close", parts[1]);
+        Assert.Contains("AudioSource.Play MainMusic", parts[1]);
+        Assert.Matches("Btn_Music\\s+Image_Open\\s+Btn_Vibration\\s+Image_Close", parts[2]);
         Assert.DoesNotContain("Obj_Setting", parts[3]);
         Assert.Contains("AudioEnabled=1", Run.Prefs());
     }
@@ -33,7 +35,8 @@ public class StartTests
     [Fact]
     public void SoundOffIsSaved()
     {
-        Run.Game("wait 4;click UI/Canvas/MainWnd/02Setting/Btn_Setting;click UI/Canvas/MainWnd/02Setting/Obj_Setting/Btn_Music");
+        var output = Run.Game("wait 4;click UI/Canvas/MainWnd/02Setting/Btn_Setting;click UI/Canvas/MainWnd/02Setting/Obj_Setting/Btn_Music");
+        Assert.Contains("AudioSource.Stop MainMusic", output);
         Assert.Contains("AudioEnabled=0", Run.Prefs());
     }
 
