@@ -8,11 +8,12 @@ public class StartTests
     public void StartShowsLogoThenMenuWithSavedDiamonds()
     {
         var output = Run.Game("wait 0.1;show;wait 4;show", "Diamond ammound=120\nAudioEnabled=1\n");
-        Assert.Contains("LogoWnd", output.Substring(0, output.IndexOf("> wait 4")));
+        var logo = output.Substring(0, output.IndexOf("> wait 4"));
+        Assert.Contains("LogoWnd", logo);
         var menu = output.After("> show");
         Assert.Contains("Txt_GoldNum \"120\"", menu);
         Assert.DoesNotContain("LogoWnd", menu);
-        Assert.Contains("AudioSource.Play MainMusic", output.Substring(0, output.IndexOf("> wait 4")));
+        Assert.Contains("AudioSource.Play MainMusic", logo);
         var afterLogo = output.After("> wait 4");
         Assert.InRange(afterLogo.IndexOf("AudioSource.Play GameStartClip"), 0, afterLogo.IndexOf("AudioSource.Play MainMusic"));
     }
