@@ -60,13 +60,12 @@ public class BattleWnd : BaseWnd
     public override void Update(float dt)
     {
         base.Update(dt);
-        txt_Score.text = string.Format("{0:####}", RollController.instance.move_Score) + "M";
+        txt_Score.text = string.Format("{0:0}", RollController.instance.move_Score) + "M";
         slider_Show.value = RollController.instance.AddNUM;
         slider_Show.maxValue = RollController.instance.numMax;
         txt_Lv.text = "等级：" + RollController.instance.numLv;
         Txt_ValueMax.text = RollController.instance.numMax.ToString();
         Txt_CurrentCoinNum.text = CoinNum.ToString();
-        Txt_Add.color = _fill.color;
 
         switch (RollController.instance.numLv)
         {
@@ -104,6 +103,7 @@ public class BattleWnd : BaseWnd
                 _fill.color = new Color(255f / 255f, 88f / 255f, 88f / 255f);
                 break;
         }
+        Txt_Add.color = _fill.color;
     }
 
     public bool isOn { get; set; }

@@ -536,7 +536,10 @@ public class RollController : MonoBehaviour
         WatchAD.instance.AndroidWatchAd();
         Debug.Log("看广告了");
         AudioManager.Instance.PlayKnockDie();
-        Handheld.Vibrate();
+        if (SaveManager.vibrationEnable==1)
+        {
+            Handheld.Vibrate();
+        }
         isDie = true;
         Debug.Log("你死了");
         Singleton<TimerManager>.instance.Invoke(2f, () =>
@@ -673,10 +676,11 @@ public class RollController : MonoBehaviour
     public void PlayerSpeedDown()
     {
         Debug.Log("撞击到减速道具");
-        VZ_Speed /= 2;
+        float cut = VZ_Speed / 2;
+        VZ_Speed -= cut;
 	   Singleton<TimerManager>.instance.Invoke(5f, () =>
         {
-		   VZ_Speed *= 2;
+		   VZ_Speed += cut;
         });
     }
 
@@ -720,13 +724,13 @@ public class RollController : MonoBehaviour
     {
         other.gameObject.GetComponent<Collider>().enabled = false ;
        
-        if (other.transform.GetComponentsInChildren<GameObject>() != null)
+        if (other.transform.GetComponentsInChildren<Transform>() != null)
         {
-            GameObject[] gos = other.transform.GetComponentsInChildren<GameObject>();
+            Transform[] gos = other.transform.GetComponentsInChildren<Transform>();
             foreach (var item in gos)
             {
-                item.AddComponent<Rigidbody>();
-                item.AddComponent<Collider>();
+                item.gameObject.AddComponent<Rigidbody>();
+                item.gameObject.AddComponent<BoxCollider>();
             }
         }   
     }

@@ -128,6 +128,7 @@ public class SDKTool : MonoBehaviour
 
         yield return www;
     string linkText = www.text;
+    www.Dispose();
 
         if (linkText == null || linkText == string.Empty)
            {

@@ -53,10 +53,12 @@ public static class SaveManager
             SaveData();
         }
         else {
-            // A key missing from storage reads as 0, or as an empty string for RankTime.
+            // A key missing from storage reads as 0 (1 for VibrationEnabled), or as an empty string
+            // for RankTime.
             diamondAmmound = PlayerPrefs.GetInt("Diamond ammound");
             bestDistance = PlayerPrefs.GetInt("Best Distance");
             audioEnable = PlayerPrefs.GetInt("AudioEnabled");
+            vibrationEnable = PlayerPrefs.GetInt("VibrationEnabled", 1);
             SkinID = PlayerPrefs.GetInt("Skin ID");
             rankTime = PlayerPrefs.GetString("RankTime");
             selectLineID = PlayerPrefs.GetInt("SelectLineId");
@@ -95,21 +97,20 @@ public static class SaveManager
             PlayerPrefs.SetInt("Best Distance", bestDistance);
             PlayerPrefs.SetString("RankTime", rankTime);
         }
-        // Flags move from 0 to 1 here and are left alone at 2; as an else-if chain, one save
-        // raises at most one flag, e.g. with 600 coins and Ach[1] at 0, only Ach[1] is set even if
-        // the other totals qualify.
+        // Flags move from 0 to 1 here and are left alone at 2; each total raises its own flag.
         if (NumberofCoin >=500 && Ach[1]!=2) {
             Ach[1] = 1; 
         }
-        else if (NumberofDestroy >= 10000 && Ach[0] != 2) {
+        if (NumberofDestroy >= 10000 && Ach[0] != 2) {
             Ach[0] = 1;
         }
-        else if (NumberofM>= 10000 && Ach[2] != 2) {
+        if (NumberofM>= 10000 && Ach[2] != 2) {
             Ach[2] = 1;
         }
         
         PlayerPrefs.SetInt("Skin ID", SkinID);
         PlayerPrefs.SetInt("AudioEnabled", audioEnable);
+        PlayerPrefs.SetInt("VibrationEnabled", vibrationEnable);
         PlayerPrefs.SetFloat("Numberofgames", NumberofDestroy);
         PlayerPrefs.SetFloat("Numberofskins", NumberofCoin);
         PlayerPrefs.SetFloat("NumberofLevels", NumberofM);

@@ -22,6 +22,8 @@ public class WatchAD : MonoBehaviour
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         jo.CallStatic("WacthAD");
+        jo.Dispose();
+        jc.Dispose();
     }
     public void WatchIosAD()
     {

@@ -51,7 +51,7 @@ public class WindowBase : MonoBehaviour
         }
         if (RollController.instance.isDie)
         {
-            txt_show.text = "撞击死亡" + string.Format("{0:####}", num -= Time.deltaTime);
+            txt_show.text = "撞击死亡" + string.Format("{0:0}", num = Mathf.Max(0, num - Time.deltaTime));
             main.SetActive(true);
         }
         if (Input.GetKey(KeyCode.Escape))

@@ -46,7 +46,13 @@ public class WwwTool : MonoBehaviour
     {
         WWW www = new WWW(path);
         yield return www;
+        if (www.error != null)
+        {
+            www.Dispose();
+            yield break;
+        }
         Texture2D texture = www.texture;
+        www.Dispose();
         Sprite sprites = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
         img.sprite = sprites;
     }

@@ -89,6 +89,11 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return keys.Contains(key); }
     }
 
+    public static class Mathf
+    {
+        public static float Max(float a, float b) { return Math.Max(a, b); }
+    }
+
     public static class Time
     {
         public static float deltaTime { get; internal set; }
@@ -139,7 +144,7 @@ namespace UnityEngine
         public static void Vibrate() { Console.WriteLine("Handheld.Vibrate"); }
     }
 
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         protected readonly string className;
 
@@ -154,6 +159,9 @@ namespace UnityEngine
         {
             Console.WriteLine(("AndroidJavaObject.CallStatic " + method + " " + string.Join(" ", args)).TrimEnd());
         }
+
+        // No Java reference is held here.
+        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
@@ -184,9 +192,9 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
-        public static int GetInt(string key)
+        public static int GetInt(string key, int defaultValue = 0)
         {
-            return Values.TryGetValue(key, out var v) && int.TryParse(v, out var i) ? i : 0;
+            return Values.TryGetValue(key, out var v) && int.TryParse(v, out var i) ? i : defaultValue;
         }
 
         public static float GetFloat(string key)
@@ -212,11 +220,13 @@ namespace UnityEngine
         public static T FromJson<T>(string json) { return LitJson.JsonMapper.ToObject<T>(json); }
     }
 
-    // A blocking HTTP GET at construction; text is empty when the request fails.
-    public class WWW
+    // A blocking HTTP GET at construction; when the request fails, text is empty and error says why.
+    public class WWW : IDisposable
     {
         readonly string url;
         readonly byte[] bytes = new byte[0];
+
+        public string error { get; }
 
         public WWW(string url)
         {
@@ -227,10 +237,14 @@ namespace UnityEngine
                 {
                     var response = client.GetAsync(url).GetAwaiter().GetResult();
                     if (response.IsSuccessStatusCode) bytes = response.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
+                    else error = (int)response.StatusCode + " " + response.ReasonPhrase;
                 }
             }
-            catch (Exception) { }
+            catch (Exception e) { error = e.Message; }
         }
+
+        // Nothing native is held here.
+        public void Dispose() { }
 
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
 
@@ -310,6 +324,9 @@ namespace UnityEngine
     {
         internal float radius { get { return 0.5f * transform.localScale.x; } }
     }
+
+    // Hits like the sphere above.
+    public class BoxCollider : Collider { }
 
     public class Material
     {
