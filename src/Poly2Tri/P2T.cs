@@ -36,7 +36,7 @@ namespace Poly2Tri
             }
         }
 
-        public static void Triangulate(TriangulationAlgorithm algorithm, ITriangulatable t)
+        public static void Triangulate(TriangulationAlgorithm algorithm, Triangulatable t)
         {
             TriangulationContext tcx = CreateContext(algorithm);
 
