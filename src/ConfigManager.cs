@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class ConfigManager : Singleton<ConfigManager> {
 
-    IConfigPasrser _configParser;   // 解析类
+    IConfigParser _configParser;   // 解析类
 
     //数据字典
     public Dictionary<int, LevelCfg> _levelCfgs = new Dictionary<int, LevelCfg>();
@@ -16,7 +16,7 @@ public class ConfigManager : Singleton<ConfigManager> {
     public Dictionary<int, Achievement> _achievementCfgs = new Dictionary<int, Achievement>();
     public Dictionary<int, ShopCfg> _shopCfgs = new Dictionary<int, ShopCfg>();
 
-    public void Initialize(IConfigPasrser configParser)
+    public void Initialize(IConfigParser configParser)
     {
         _configParser = configParser;
         LoadAllConfigs();

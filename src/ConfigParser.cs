@@ -7,7 +7,7 @@ using UnityEngine;
 using System.Xml;
 using System.Reflection;
 
-public class ConfigParser :IConfigPasrser
+public class ConfigParser :IConfigParser
 {
     public override Dictionary<int, T> Loading<T>(string tableName)
     {

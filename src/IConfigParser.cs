@@ -8,7 +8,7 @@ using System.Xml;
 using System.Reflection;
 using System;
 
-public abstract class IConfigPasrser
+public abstract class IConfigParser
 {
 
     public abstract Dictionary<int, T> Loading<T>(string tableName);   // 加载数据
