@@ -10,7 +10,7 @@ public class GameOverLevelWnd : BaseWnd
 
     public void Initialize()
     {
-        LevelSuccessWnd.isT = false;
+        LevelSuccessWnd.returnToLevelList = false;
         AudioManager.Instance.PlayGameOverClip();
 
         levelBattleState = new LevelBattleState(GameLoop.instance.m_SceneStateController);

@@ -11,7 +11,7 @@ public class GameOverWnd : BaseWnd
     private Text Txt_CollectCoinNum;
     public void Initialize()
     {
-        LevelSuccessWnd.isT = false;
+        LevelSuccessWnd.returnToLevelList = false;
         AudioManager.Instance.PlayGameOverClip();
         TimerManager.instance.Clear();
         Btn_Again = _transform.Find("Btn_Again").GetComponent<Button>();

@@ -6,7 +6,7 @@ public class LevelSuccessWnd : BaseWnd
 {
     public Button Btn_Again;
     public Button Btn_Double;
-    public static bool isT;
+    public static bool returnToLevelList;
     public LevelBattleState levelBattleState;
     private Text _txtAward;
 
@@ -25,7 +25,7 @@ public class LevelSuccessWnd : BaseWnd
             //重开
             levelBattleState.SetStartState();
             Finalise();
-            isT = true;
+            returnToLevelList = true;
         });
         Btn_Double.onClick.AddListener(() => {
             Debug.Log("收集的金币翻倍事件");

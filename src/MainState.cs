@@ -9,7 +9,7 @@ public class MainState : ISceneState
 
     public override void StateBegin()
     {
-        if (!LevelSuccessWnd.isT)
+        if (!LevelSuccessWnd.returnToLevelList)
         {
             AudioManager.Instance.PlayGameStartClip();
             Singleton<TimerManager>.instance.Invoke(2f, () =>
@@ -18,7 +18,7 @@ public class MainState : ISceneState
                 AudioManager.Instance.PlayMainMusic();
             });
 
-            LevelSuccessWnd.isT = true;
+            LevelSuccessWnd.returnToLevelList = true;
         }
         else
         {
