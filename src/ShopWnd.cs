@@ -19,56 +19,54 @@ public class ShopWnd : BaseWnd
         Txt_CoinNum =
             _transform.Find("Img_db/Img_Coin/Text").GetComponent<Text>();
         Singleton<WindowManager>.instance.Close<MainWnd>();
-        var OnReturn = _transform.Find("Img_db/Btn_Return").GetComponent<Button>();
-        OnReturn.onClick.AddListener(OnReturnClick);
-        ConfigParser _configParser=new ConfigParser();
-        Singleton<ConfigManager>.instance.Initialize(_configParser);
-        Dictionary<int,ShopCfg> _ids =new Dictionary<int, ShopCfg>();
-        _ids = Singleton<ConfigManager>.instance._shopCfgs;
+        var btn_Return = _transform.Find("Img_db/Btn_Return").GetComponent<Button>();
+        btn_Return.onClick.AddListener(OnReturnClick);
+        Singleton<ConfigManager>.instance.Initialize(new ConfigParser());
+        Dictionary<int,ShopCfg> shopCfgs = Singleton<ConfigManager>.instance._shopCfgs;
         var Trs_ShopL = this._transform.Find("Img_db/Db_Shop/Trs_L");
-        var Image = this._transform.Find("Img_db/Db_Shop/Img_L").GetComponent<Button>();
+        var Img_Exp = this._transform.Find("Img_db/Db_Shop/Img_L").GetComponent<Button>();
         var Trs_ShopR = this._transform.Find("Img_db/Db_Shop/Trs_R");
-        var Image_Coin = this._transform.Find("Img_db/Db_Shop/Img_R").GetComponent<Button>();
-        foreach (var VARIABLE in _ids.Values)
+        var Img_Coin = this._transform.Find("Img_db/Db_Shop/Img_R").GetComponent<Button>();
+        foreach (var cfg in shopCfgs.Values)
         {
-            if (VARIABLE.ID>=1001 && VARIABLE.ID<=1020)
+            if (cfg.ID>=1001 && cfg.ID<=1020)
             {
-                if (SaveManager.S_AddExp[VARIABLE.ID-1001]==0)
+                if (SaveManager.S_AddExp[cfg.ID-1001]==0)
                 {
-                    var temp = GameObject.Instantiate(Image.gameObject).transform;
+                    var temp = GameObject.Instantiate(Img_Exp.gameObject).transform;
                     temp.gameObject.SetActive(true);
                     temp.SetParent(Trs_ShopL.transform, true);
                     temp.localScale = Vector3.one;
                     temp.localPosition = Vector3.zero;
-                    temp.name = VARIABLE.ID.ToString();
-                    temp.gameObject.GetComponent<Button>().gameObject.AddComponent<ClickPointChose>().cfg = VARIABLE;
+                    temp.name = cfg.ID.ToString();
+                    temp.gameObject.GetComponent<Button>().gameObject.AddComponent<ClickPointChose>().cfg = cfg;
                     var TxtExp_Lv = temp.Find("Child/TxtShow/Text_1").GetComponent<Text>();
-                    TxtExp_Lv.text = "成长 "+VARIABLE.Lv +" 级";
+                    TxtExp_Lv.text = "成长 "+cfg.Lv +" 级";
                     var TxtExp_Add = temp.Find("Child/TxtShow/Text_2").GetComponent<Text>();
                     TxtExp_Add.text =
-                        "雪球升级的经验额外增加"+"<color=#ffa500ff>"+"+"+ VARIABLE.AddExp +"%"+"</color>";
+                        "雪球升级的经验额外增加"+"<color=#ffa500ff>"+"+"+ cfg.AddExp +"%"+"</color>";
                     var TxtCoin = temp.Find("Child/Image/Text").GetComponent<Text>();
-                    TxtCoin.text = VARIABLE.NeedCoinNum.ToString();
+                    TxtCoin.text = cfg.NeedCoinNum.ToString();
                 }
             }
-            else if (VARIABLE.ID>=2001 && VARIABLE.ID<=2020)
+            else if (cfg.ID>=2001 && cfg.ID<=2020)
             {
-                if (SaveManager.S_AddCoin[VARIABLE.ID-2001]==0)
+                if (SaveManager.S_AddCoin[cfg.ID-2001]==0)
                 {
-                    var temp = GameObject.Instantiate(Image_Coin.gameObject).transform;
+                    var temp = GameObject.Instantiate(Img_Coin.gameObject).transform;
                     temp.gameObject.SetActive(true);
                     temp.SetParent(Trs_ShopR.transform, true);
                     temp.localScale = Vector3.one;
                     temp.localPosition = Vector3.zero;
-                    temp.name = VARIABLE.ID.ToString();
-                    temp.gameObject.GetComponent<Button>().gameObject.AddComponent<ClickPointChose>().cfg = VARIABLE;
+                    temp.name = cfg.ID.ToString();
+                    temp.gameObject.GetComponent<Button>().gameObject.AddComponent<ClickPointChose>().cfg = cfg;
                     var TxtExp_Lv = temp.Find("Child/TxtShow/Text_1").GetComponent<Text>();
-                    TxtExp_Lv.text = "收集 "+VARIABLE.Lv +" 级";
+                    TxtExp_Lv.text = "收集 "+cfg.Lv +" 级";
                     var TxtExp_Add = temp.Find("Child/TxtShow/Text_2").GetComponent<Text>();
                     TxtExp_Add.text =
-                        "雪球获得金币的概率额外增加"+"<color=#ffa500ff>"+"+"+ VARIABLE.AddExp +"%"+"</color>";
+                        "雪球获得金币的概率额外增加"+"<color=#ffa500ff>"+"+"+ cfg.AddExp +"%"+"</color>";
                     var TxtCoin = temp.Find("Child/Image/Text").GetComponent<Text>();
-                    TxtCoin.text = VARIABLE.NeedCoinNum.ToString();
+                    TxtCoin.text = cfg.NeedCoinNum.ToString();
                 }
             }
         }
