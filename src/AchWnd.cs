@@ -29,8 +29,7 @@ public class AchWnd : BaseWnd
         btn_Return.onClick.AddListener(OnReturnClick);
         //显示
         Singleton<ConfigManager>.instance.Initialize(new ConfigParser());
-        Dictionary<int, Achievement> dic_Ach = new Dictionary<int, Achievement>();
-        dic_Ach = Singleton<ConfigManager>.instance._achievementCfgs;
+        Dictionary<int, Achievement> dic_Ach = Singleton<ConfigManager>.instance._achievementCfgs;
         Transform tran_Content = _transform.Find("Img_db/Scroll View/Viewport/Content");
         GameObject go_Ach = _transform.Find("Img_db/Scroll View/Viewport/Img_Db").gameObject;
         foreach (Achievement ach in dic_Ach.Values)
@@ -53,7 +52,6 @@ public class AchWnd : BaseWnd
             //进度条
             Image img_Fill = child.Find("Img_collect/Image").GetComponent<Image>();
             Text text_Progress = img_Fill.transform.Find("Text").GetComponent<Text>();
-            text_Progress = img_Fill.transform.Find("Text").GetComponent<Text>();
             if (ach.ID == 1001)
             {
                 text_Progress.text = SaveManager.NumberofDestroy + "/" + ach.CollectNum;

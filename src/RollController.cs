@@ -129,8 +129,7 @@ public class RollController : MonoBehaviour
 
     public GameObject[] GetTagObjs(string tag, Color color)
     {
-        GameObject[] gos = null;
-        gos = GameObject.FindGameObjectsWithTag(tag);
+        GameObject[] gos = GameObject.FindGameObjectsWithTag(tag);
         for (int i = 0; i < gos.Length; i++)
         {
             var go = gos[i];
@@ -148,11 +147,11 @@ public class RollController : MonoBehaviour
         {
             if (i<=num)
             {
-                var System = this.GetTagObjs("Z_" + i, new Color(1, 1, 1, 1));
+                this.GetTagObjs("Z_" + i, new Color(1, 1, 1, 1));
             }
             else
             {
-                var System = this.GetTagObjs("Z_" + i, new Color(50f/255, 50f/255, 50f/255, 1));
+                this.GetTagObjs("Z_" + i, new Color(50f/255, 50f/255, 50f/255, 1));
             }
         }
     }
@@ -208,11 +207,11 @@ public class RollController : MonoBehaviour
             gameObject.transform.localScale=new Vector3(3,3,3);
         }
         
-        this.transform.GetChild(GameLoop.selectQiuNum).GetComponent<dispersePixels>().enabled = (true);
+        this.transform.GetChild(GameLoop.selectQiuNum).GetComponent<dispersePixels>().enabled = true;
         Singleton<TimerManager>.instance.Invoke(1.8f, () =>
         {
-            this.transform.GetChild(GameLoop.selectQiuNum).gameObject.GetComponent<MeshRenderer>().enabled = (true);
-            this.transform.GetChild(GameLoop.selectQiuNum).GetComponent<dispersePixels>().enabled = (false);
+            this.transform.GetChild(GameLoop.selectQiuNum).gameObject.GetComponent<MeshRenderer>().enabled = true;
+            this.transform.GetChild(GameLoop.selectQiuNum).GetComponent<dispersePixels>().enabled = false;
         });
 
     }
@@ -415,9 +414,7 @@ public class RollController : MonoBehaviour
             });
         }
 
-        string str = other.name;
-        string replaceStr;
-        replaceStr = Regex.Replace(str, @"[0-9]", string.Empty, RegexOptions.IgnoreCase);
+        string replaceStr = Regex.Replace(other.name, @"[0-9]", string.Empty, RegexOptions.IgnoreCase);
         switch (replaceStr)
         {
             case "zhalan":
@@ -527,7 +524,7 @@ public class RollController : MonoBehaviour
         });
         this.transform.GetChild(GameLoop.selectQiuNum).GetComponent<dispersePixels>().disperseParticle =Singleton<PoolManager>.instance
             .Spawn("FX/", "Disperse Particle In 002.2 Cloudy Ghostly").GetComponent<ParticleSystem>();
-        this.transform.GetChild(GameLoop.selectQiuNum).GetComponent<dispersePixels>().enabled = (true);
+        this.transform.GetChild(GameLoop.selectQiuNum).GetComponent<dispersePixels>().enabled = true;
         Debug.LogError("我走打开Banner的方法了");
         SDKTool.Instance.SDKAction(SDKActionType.Banner, "", "");    
     }
