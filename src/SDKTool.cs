@@ -96,14 +96,13 @@ public class SDKTool : MonoBehaviour
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         JsonModel jsonModel = new JsonModel();
         jsonModel.TypeID = (int)TypeID.SDK;
-        JsonData data = new JsonData();
-        jsonModel.Data = data;
+        jsonModel.Data = new JsonData();
         jsonModel.Data.FucId = (int)FucIDType.GetAdvertURL;
         jsonModel.Data.Code = "true";
         Debug.LogError("333333333");
-        var strr = JsonUtility.ToJson(jsonModel);
+        var str = JsonUtility.ToJson(jsonModel);
         Debug.LogError("4444444444");
-        jo.CallStatic("UnityCallBack", strr);
+        jo.CallStatic("UnityCallBack", str);
         Debug.LogError("55555555555");
     }
     //广告URL Android回调
@@ -119,8 +118,7 @@ public class SDKTool : MonoBehaviour
 
     public void SetUrlModel(string url)
     {
-        string path = url;
-        StartCoroutine(LoadJsonModel(path));
+        StartCoroutine(LoadJsonModel(url));
     }
     IEnumerator LoadJsonModel(string path)
     {
@@ -173,14 +171,13 @@ public class SDKTool : MonoBehaviour
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         JsonModel jsonModel = new JsonModel();
         jsonModel.TypeID = (int)TypeID.SDK;
-        JsonData data = new JsonData();
-        jsonModel.Data = data;
+        jsonModel.Data = new JsonData();
         jsonModel.Data.FucId = (int)FucIDType.OpenURLAdvert;
         jsonModel.Data.Attach = advertId;
         jsonModel.Data.Code = android_package;
 
-        var strr = JsonUtility.ToJson(jsonModel);
-        jo.CallStatic("UnityCallBack", strr);
+        var str = JsonUtility.ToJson(jsonModel);
+        jo.CallStatic("UnityCallBack", str);
         Debug.LogError("fff");
 
         WwwTool.Instance.showIndex++;
@@ -191,8 +188,7 @@ public class SDKTool : MonoBehaviour
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         JsonModel jsonModel = new JsonModel();
         jsonModel.TypeID = (int)TypeID.SDK;
-        JsonData data = new JsonData();
-        jsonModel.Data = data;
+        jsonModel.Data = new JsonData();
         jsonModel.Data.FucId = (int)FucIDType.Advert;
         var str = JsonUtility.ToJson(jsonModel);
         jo.CallStatic("UnityCallBack", str);
@@ -203,8 +199,7 @@ public class SDKTool : MonoBehaviour
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         JsonModel jsonModel = new JsonModel();
         jsonModel.TypeID = (int)TypeID.SDK;
-        JsonData data = new JsonData();
-        jsonModel.Data = data;
+        jsonModel.Data = new JsonData();
         jsonModel.Data.FucId = (int)FucIDType.Banner;
         jsonModel.Data.Code = boo.ToString();
         var str = JsonUtility.ToJson(jsonModel);
@@ -218,8 +213,7 @@ public class SDKTool : MonoBehaviour
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         JsonModel jsonModel = new JsonModel();
         jsonModel.TypeID = (int)TypeID.Ad;
-        JsonData data = new JsonData();
-        jsonModel.Data = data;
+        jsonModel.Data = new JsonData();
         jsonModel.Data.FucId = (int)FucIDType.LoadingOver;
         jsonModel.Data.Code = "true" ;
         var str = JsonUtility.ToJson(jsonModel);
@@ -234,8 +228,7 @@ public class SDKTool : MonoBehaviour
     }
     void OnResponse(JsonModel jsonModel)
     {
-        int responseId = jsonModel.Data.FucId;
-        FucIDType fucIDType = (FucIDType)responseId;
+        FucIDType fucIDType = (FucIDType)jsonModel.Data.FucId;
         switch (fucIDType)
         {
             case FucIDType.GetAdvertURL:

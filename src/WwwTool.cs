@@ -23,10 +23,9 @@ public class WwwTool : MonoBehaviour
     public void SetAdvertIcon(Image img)
     {
         var urlDatas = this.UrlModel.data;
-        UrlData urlData = null;
         if (showIndex >= urlDatas.Count)
             showIndex = 0;
-        urlData = urlDatas[showIndex];
+        UrlData urlData = urlDatas[showIndex];
         this.advertId = urlData.id;
         this.android_package = urlData.android_package;
         var path = urlData.icon;
@@ -35,10 +34,9 @@ public class WwwTool : MonoBehaviour
     public void SetAdvertImg(Image img)
     {
         var urlDatas = this.UrlModel.data;
-        UrlData urlData = null;
         if (showIndex >= urlDatas.Count)
             showIndex = 0;
-        urlData = urlDatas[showIndex];
+        UrlData urlData = urlDatas[showIndex];
         var path = urlData.pic4;
         StartCoroutine(LoadImage(img, path));
     }
@@ -53,7 +51,6 @@ public class WwwTool : MonoBehaviour
         }
         Texture2D texture = www.texture;
         www.Dispose();
-        Sprite sprites = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-        img.sprite = sprites;
+        img.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
     }
 }
