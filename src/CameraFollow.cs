@@ -35,9 +35,9 @@ public class CameraFollow : MonoBehaviour {
         }
         else
         {
-            Vector3 targetPostion = target.position + offset;
-            transform.position = Vector3.Lerp(transform.position, targetPostion, smothing * Time.deltaTime);
-            transform.position = targetPostion;
+            Vector3 targetPosition = target.position + offset;
+            transform.position = Vector3.Lerp(transform.position, targetPosition, smothing * Time.deltaTime);
+            transform.position = targetPosition;
         }
     }
 }

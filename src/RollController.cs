@@ -199,7 +199,7 @@ public class RollController : MonoBehaviour
         numLv = 1;
         _instance=this;
         rb = gameObject.GetComponent<Rigidbody>();
-        forwordOrDown = 1;
+        forwardOrBack = 1;
         _actionDie =GameOver;
         _actionLevelSuccess = LevelSuccess;
         if (SceneManager.GetActiveScene().name=="LevelBattle")
@@ -223,25 +223,25 @@ public class RollController : MonoBehaviour
         UpdateChangeColor();
     }
 
-    public int forwordOrDown { get; set; }
+    public int forwardOrBack { get; set; }
 
     private void FixedUpdate()
     {
         if (isStart && !isDie)
         {
             transform.GetChild(GameLoop.selectQiuNum).Rotate(Vector3.right, 120 * Time.deltaTime);
-            Vector3 pos = transform.position + Vector3.forward * forwordOrDown * VZ_Speed;
+            Vector3 pos = transform.position + Vector3.forward * forwardOrBack * VZ_Speed;
             rb.MovePosition(pos);
             end_Distance = Vector3.Distance(transform.position, GameObject.Find("Trs_End").transform.position);
         }
         if (_LeftButton && !isOn && !isDie)
         {
-            Vector3 pos = transform.position + Vector3.left * VZ_Speed / 2 + Vector3.forward * forwordOrDown * VZ_Speed;
+            Vector3 pos = transform.position + Vector3.left * VZ_Speed / 2 + Vector3.forward * forwardOrBack * VZ_Speed;
             rb.MovePosition(pos);
         }
         if (_RightButton && !isOn && !isDie)
         {
-            Vector3 pos = transform.position + Vector3.right * VZ_Speed / 2 + Vector3.forward * forwordOrDown * VZ_Speed;
+            Vector3 pos = transform.position + Vector3.right * VZ_Speed / 2 + Vector3.forward * forwardOrBack * VZ_Speed;
             rb.MovePosition(pos);
         }
     }
@@ -687,12 +687,12 @@ public class RollController : MonoBehaviour
         GameObject _Camera = GameObject.Find("Camera");
         _Camera.transform.Find("Main Camera").gameObject.SetActive(false);
         _Camera.transform.Find("Main Camera2").gameObject.SetActive(true);
-        forwordOrDown = -1;
+        forwardOrBack = -1;
 	   Singleton<TimerManager>.instance.Invoke(5f, () =>
         {
             _Camera.transform.Find("Main Camera").gameObject.SetActive(true);
             _Camera.transform.Find("Main Camera2").gameObject.SetActive(false);
-            forwordOrDown = 1;
+            forwardOrBack = 1;
         });
     }
 

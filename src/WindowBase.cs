@@ -58,10 +58,10 @@ public class WindowBase : MonoBehaviour
         {
             Application.Quit();
         }
-        SliderCollorChange();
+        SliderColorChange();
     }
 
-    public void SliderCollorChange()
+    public void SliderColorChange()
     {
         switch (numLv)
         {
