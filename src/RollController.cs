@@ -147,7 +147,7 @@ public class RollController : MonoBehaviour
         {
             if (i<=num)
             {
-                this.GetTagObjs("Z_" + i, new Color(1, 1, 1, 1));
+                this.GetTagObjs("Z_" + i, Color.white);
             }
             else
             {
