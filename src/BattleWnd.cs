@@ -237,7 +237,7 @@ public class BattleWnd : BaseWnd
         Txt_Add.gameObject.SetActive(true);
         Txt_Add.transform.SetParent(Singleton<WindowManager>.instance._canvas);
         Txt_Add.gameObject.transform.localScale = Vector3.one;
-        Txt_Add.text = RollController.addCoinNum.ToString(); ;
+        Txt_Add.text = RollController.addCoinNum.ToString();
         CoinNum += RollController.addCoinNum;
         Txt_Add.transform.position = WorldToScreenPoint(RollController.instance.gameObject.transform.position);
 

@@ -21,8 +21,7 @@ public class ConfigParser :IConfigParser
         XmlNodeList nodeList = doc.SelectNodes("Nodes/Node");
 
         for (int i = 0; i < nodeList.Count; i++) {
-            XmlNode node = nodeList[i];
-            XmlElement element = (XmlElement)node;
+            XmlElement element = (XmlElement)nodeList[i];
 
             T t = CreateAndSetValue<T>(element);
 
